@@ -184,7 +184,7 @@ public class Host
         float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : throw new HostError("not a number: " + text);
 
     static float Signed(float angle) => angle > 180 ? angle - 360 : angle;
-    static string F(float f) => (f + 0f).ToString("0.###", CultureInfo.InvariantCulture);
+    static string F(float f) => (Math.Round(f, 3) is var r && r == 0 ? 0 : r).ToString("0.###", CultureInfo.InvariantCulture);
     void Say(string text) => said.WriteLine(text);
 
     class HostError : Exception

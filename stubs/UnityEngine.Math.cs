@@ -43,7 +43,14 @@ namespace UnityEngine
         }
 
         public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x + 0f, y + 0f, z + 0f);
+            string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", Round(x), Round(y), Round(z));
+
+        // Rounds first, so that a tiny negative value does not show as "-0".
+        internal static double Round(float f)
+        {
+            var r = Math.Round(f, 3);
+            return r == 0 ? 0 : r;
+        }
     }
 
     public struct Quaternion
