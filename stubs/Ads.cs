@@ -28,5 +28,5 @@ namespace GoogleMobileAds.Api
 {
     public class AdSize { }
     public class AdRequest { }
-    public class AdFailedToLoadEventArgs : EventArgs { public string Message; }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
         public static void DeleteAll() => values.Clear();
     }
 
-    public enum KeyCode { None, Escape, Home }
+    public enum KeyCode { Escape, Home }
 
     public static class Input
     {

@@ -290,7 +290,7 @@ namespace UnityEngine
         internal static bool building;
         internal static int? pendingLoad;
 
-        public static int Frame { get; private set; }
+        static int Frame;
         public static bool Quitting { get; internal set; }
         public static TextWriter Log = Console.Error;
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();

@@ -222,3 +222,26 @@ public class MenuTests
         Assert.Equal(0, mission.Pref("MainMenuLoading"));
     }
 }
+
+/// <summary>The start: a mistyped command prints one error line and play goes on.</summary>
+public class HostTests
+{
+    [Fact]
+    public void MistypedCommandsPrintOneErrorLine()
+    {
+        using var s = new Session();
+        s.Run("call MainMenuUIManager MainMenuUIController SMode", "wait 0.1");
+        foreach (var (command, error) in new[]
+        {
+            ("call Nobody Back", "error: no active object named Nobody\n"),
+            ("call LevelManager Fly", "error: no public method Fly with no argument on LevelManager\n"),
+            ("call LevelManager SelectLevel zero", "error: SelectLevel on LevelManager does not take zero\n"),
+            ("set LevelManager 3", "error: LevelManager has no toggle or slider\n"),
+            ("wait soon", "error: not a number: soon\n"),
+            ("key F1", "error: no key F1\n"),
+            ("jump", "error: unknown command jump (call, set, key, drag, wait, show, prefs, quit)\n"),
+        })
+            Assert.Equal(error, s.Run(command));
+        Assert.Contains("scene MainMenuLive", s.Run("call LevelManager Back", "wait 0.1"));
+    }
+}
