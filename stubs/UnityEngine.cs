@@ -36,7 +36,7 @@ namespace UnityEngine
             var copy = ((GameObject)original).Copy(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            if (copy.activeInHierarchy) Engine.Wake(copy);
+            foreach (var g in copy.SelfAndDescendants()) if (g.activeInHierarchy) Engine.Wake(g);
             return copy;
         }
 

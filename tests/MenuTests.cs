@@ -85,7 +85,7 @@ public class MenuTests
         Assert.Equal(0, s.Pref("sound"));
         var clicks = s.Run("show MainMenuUIManager");
         Assert.Equal(clicks, s.Run(Menu + "Close", "show MainMenuUIManager"));
-        s.Run(Menu + "SMode", "wait 3");
+        Assert.DoesNotContain("one-shots", s.Run(Menu + "SMode", "wait 3", "show LevelManager"));
         Assert.DoesNotContain("one-shots", s.Run("call LevelManager Back", "wait 0.1", Menu + "Store", "wait 0.1",
             "call GunStoreManager BtnController Next", "show GunStoreManager"));
         s.Run("call GunStoreManager Back", "wait 0.1", Menu + "SMode", "wait 0.1", "call LevelManager SelectLevel 0");
