@@ -124,9 +124,10 @@ namespace UnityEngine
         internal void Remove()
         {
             if (destroyed) return;
-            foreach (var g in SelfAndDescendants().ToList())
+            var all = SelfAndDescendants().ToList();
+            foreach (var g in all.Where(g => g.activeInHierarchy).ToList()) Engine.Sleep(g);
+            foreach (var g in all)
             {
-                if (g.activeInHierarchy) Engine.Sleep(g);
                 foreach (var c in g.components) { c.destroyed = true; if (c is MonoBehaviour b) Engine.Stop(b, true); }
                 g.destroyed = true;
                 Engine.objects.Remove(g);
