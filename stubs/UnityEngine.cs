@@ -316,8 +316,9 @@ namespace UnityEngine
 
         public static void Load(int index)
         {
+            // Removing an object also ends its coroutines and invokes.
             foreach (var g in objects.ToList()) g.Remove();
-            objects.Clear(); routines.Clear(); invokes.Clear(); touching.Clear();
+            touching.Clear();
             pendingLoad = null;
             Application.loadedLevel = index;
             building = true;
@@ -348,8 +349,7 @@ namespace UnityEngine
                 if (routines.Contains(r) && Now >= r.due - 1e-6) Advance(r);
             foreach (var i in invokes.ToList())
             {
-                if (!i.owner) { invokes.Remove(i); continue; }
-                if (Now < i.due - 1e-6) continue;
+                if (!invokes.Contains(i) || Now < i.due - 1e-6) continue;
                 i.due += i.rate;
                 Send(i.owner, i.method);
             }
