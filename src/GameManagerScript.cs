@@ -1128,7 +1128,7 @@ public class GameManagerScript : MonoBehaviour
 	{
 		for(int j=0; j<=levelCash; j++)
 		{
-			yield return new WaitForSeconds (0.0001f);
+			yield return new WaitForSecondsRealtime (0.0001f);
 			LC_Text.text     = j.ToString();
 		}
 	}
@@ -1150,7 +1150,7 @@ public class GameManagerScript : MonoBehaviour
 	{
 		for(int j=0; j<=headShotCount; j++)
 		{
-			yield return new WaitForSeconds (0.3f);
+			yield return new WaitForSecondsRealtime (0.3f);
 			HSK_Text.text     = j.ToString();
 		}
 	}
@@ -1158,7 +1158,7 @@ public class GameManagerScript : MonoBehaviour
 	{
 		for(int j=0; j<=HeadSAmount; j++)
 		{
-			yield return new WaitForSeconds (0.01f);
+			yield return new WaitForSecondsRealtime (0.01f);
 			HSA_Text.text     = j.ToString();
 
 		}
@@ -1167,7 +1167,7 @@ public class GameManagerScript : MonoBehaviour
 	{
 		for(int j=0; j<=bodyShotCount; j++)
 		{
-			yield return new WaitForSeconds (0.3f);
+			yield return new WaitForSecondsRealtime (0.3f);
 			BSK_Text.text     = j.ToString();
 		}
 	}
@@ -1175,7 +1175,7 @@ public class GameManagerScript : MonoBehaviour
 	{
 		for(int j=0; j<=BodySAmount; j++)
 		{
-			yield return new WaitForSeconds (0.01f);
+			yield return new WaitForSecondsRealtime (0.01f);
 			BSA_Text.text     = j.ToString();
 		}
 	}
@@ -1183,7 +1183,7 @@ public class GameManagerScript : MonoBehaviour
 	{
 		for(int j=0; j<=totalKilled; j++)
 		{
-			yield return new WaitForSeconds (0.3f);
+			yield return new WaitForSecondsRealtime (0.3f);
 			TK_Text.text     = j.ToString();
 		}
 	}
@@ -1191,7 +1191,7 @@ public class GameManagerScript : MonoBehaviour
 	{
 		for(int j=0; j<=TotalHBSAmount; j++)
 		{
-			yield return new WaitForSeconds (0.01f);
+			yield return new WaitForSecondsRealtime (0.01f);
 			TBHSA_Text.text     = j.ToString();
 		}
 	}
@@ -1209,7 +1209,7 @@ public class GameManagerScript : MonoBehaviour
 			btnRetrySecnd.interactable = false;
 
 			ScoringSoundControl();
-			yield return new WaitForSeconds (0.0001f);
+			yield return new WaitForSecondsRealtime (0.0001f);
 			CE_Text.text     = j.ToString();
 
 			btnGoBack.interactable = true;
@@ -1342,7 +1342,7 @@ public class GameManagerScript : MonoBehaviour
 					GetComponent<AudioSource>().PlayOneShot(Typingsound.clip);
 				}
 
-				yield return new WaitForSeconds (.08f);
+				yield return new WaitForSecondsRealtime (.08f);
 			}
 
 		foreach (char letter in StngLevelCash.ToCharArray())
@@ -1353,7 +1353,7 @@ public class GameManagerScript : MonoBehaviour
 			{
 				GetComponent<AudioSource>().PlayOneShot(Typingsound.clip);
 			}
-			yield return new WaitForSeconds (.08f);
+			yield return new WaitForSecondsRealtime (.08f);
 		}
 
 		foreach (char letter in StngMinHS.ToCharArray())
@@ -1364,7 +1364,7 @@ public class GameManagerScript : MonoBehaviour
 			{
 				GetComponent<AudioSource>().PlayOneShot(Typingsound.clip);
 			}
-			yield return new WaitForSeconds (.08f);
+			yield return new WaitForSecondsRealtime (.08f);
 		}
 
 

@@ -200,7 +200,7 @@ namespace UnityEngine
             Engine.Run(this, (IEnumerator)Engine.Method(GetType(), methodName, 0).Invoke(this, null));
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.Now + time, rate = repeatRate });
+            Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.ScaledNow + time, rate = repeatRate });
     }
 
     public class Transform : Component
@@ -260,6 +260,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+    }
+
     public class Coroutine : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -301,6 +307,8 @@ namespace UnityEngine
         public static Action<string> SceneLoaded;
 
         internal static double Now => Frame / 60.0;
+        /// <summary>Game time: frames counted at the time scale, as Time.time.</summary>
+        internal static double ScaledNow;
         public static IEnumerable<GameObject> Objects => objects.ToList();
         public static string[] SceneNames => buildList.Select(s => s.name).ToArray();
         internal static IEnumerable<GameObject> Active() => objects.Where(g => g.activeInHierarchy).ToList();
@@ -309,7 +317,7 @@ namespace UnityEngine
         public static void Boot(string prefsFile, params (string name, Action build)[] scenes)
         {
             objects.Clear(); routines.Clear(); invokes.Clear(); touching.Clear(); Keys.Clear();
-            buildList = scenes; pendingLoad = null; Frame = 0; Quitting = false; MouseDown = false;
+            buildList = scenes; pendingLoad = null; Frame = 0; ScaledNow = 0; Quitting = false; MouseDown = false;
             Time.timeScale = 1; Time.time = 0;
             PlayerPrefs.Open(prefsFile);
         }
@@ -339,17 +347,18 @@ namespace UnityEngine
         public static void Step()
         {
             Frame++;
-            Time.time += Time.deltaTime;
+            ScaledNow += Time.timeScale / 60.0;
+            Time.time = (float)ScaledNow;
             var behaviours = Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (var b in behaviours)
                 if (b && !b.started && b.awoken && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
             foreach (var b in behaviours)
                 if (b && b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
             foreach (var r in routines.ToList())
-                if (routines.Contains(r) && Now >= r.due - 1e-6) Advance(r);
+                if (routines.Contains(r) && (r.realtime ? Now : ScaledNow) >= r.due - 1e-6) Advance(r);
             foreach (var i in invokes.ToList())
             {
-                if (!invokes.Contains(i) || Now < i.due - 1e-6) continue;
+                if (!invokes.Contains(i) || ScaledNow < i.due - 1e-6) continue;
                 i.due += i.rate;
                 Send(i.owner, i.method);
             }
@@ -418,8 +427,10 @@ namespace UnityEngine
             try { more = r.body.MoveNext(); }
             catch (Exception e) { Log.WriteLine(e); return; }
             if (!more || !r.owner || !r.owner.gameObject.activeInHierarchy) return;
-            // Waits count unscaled time; anything else resumes on the next frame.
-            r.due = r.body.Current is WaitForSeconds w ? Now + w.seconds : Now + FrameTime;
+            // WaitForSeconds counts game time, which stops while the time scale is 0, as in the engine;
+            // WaitForSecondsRealtime counts unscaled time; anything else resumes on the next frame.
+            r.realtime = !(r.body.Current is WaitForSeconds);
+            r.due = r.body.Current is WaitForSeconds w ? ScaledNow + w.seconds : Now + (r.body.Current is WaitForSecondsRealtime t ? t.seconds : FrameTime);
             routines.Add(r);
         }
 
@@ -455,7 +466,7 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; }
+        class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; public bool realtime; }
 
         internal class Invocation { public MonoBehaviour owner; public string method; public double due; public float rate; }
     }

@@ -132,7 +132,7 @@ public class MissionTests
         Assert.Equal(1200, s.Pref("Cash"));
         Assert.DoesNotContain("CashEarned: \"200\"", won);
         var summary = s.Run("wait 5", "show");
-        foreach (var count in new[] { "HeadShots: \"4\"", "HeadShotCash: \"80\"", "BodyShots: \"0\"", "TotalKilled: \"4\"", "ShotCash: \"80\"", "LevelCashEarned: \"120\"", "CashEarned: \"200\"" })
+        foreach (var count in new[] { "HeadShots: \"4\"", "HeadShotCash: \"80\"", "BodyShots: \"0\"", "TotalKilled: \"4\"", "ShotCash: \"80\"", "LevelCashEarned: \"120\"", "CashEarned: \"200\"", "CompletedNextLevel: button\n" })
             Assert.Contains(count, summary);
         Assert.Equal(1200, s.Pref("Cash"));
     }
@@ -145,8 +145,12 @@ public class MissionTests
         Assert.DoesNotContain("LevelCompletedPanel", failed);
         Assert.Equal(cash, s.Pref("Cash"));
         Assert.Equal(0, s.Pref("0_LevelLock_1"));
-        s.Run("wait 3");
+        var summary = s.Run("wait 3", "show");
         Assert.Equal(cash, s.Pref("Cash"));
+        // The summary counts up and frees its buttons while the time scale is 0.
+        if (cash > 1000) Assert.Contains("CashEarned: \"" + (cash - 1000) + "\"", summary);
+        Assert.Contains("FailedRetry: button\n", summary);
+        Assert.Contains("FailedGoBack: button\n", summary);
     }
 
     [Fact]
