@@ -863,9 +863,9 @@ public class GameManagerScript : MonoBehaviour
 			LF_Panel();
 
 		}
-		// Exactly one dead civilian fails the level. The failure sets levelFailed, so this branch
-		// does not run again.
-		if (CivilianDeadCount == 1 && !levelFailed  && !levelCompleted && PlayerPrefs.GetString("SceneName") == "SMode")
+		// A dead civilian fails the level. The failure sets levelFailed, so this branch does not
+		// run again.
+		if (CivilianDeadCount >= 1 && !levelFailed  && !levelCompleted && PlayerPrefs.GetString("SceneName") == "SMode")
 		{
 			if (GameObject.Find("LevelFailedPanel") || GameObject.Find("PausePanel") || GameObject.Find("LevelCompletedPanel") || GameObject.Find("ObjectivePanel") )
 			{
@@ -875,7 +875,7 @@ public class GameManagerScript : MonoBehaviour
 			{
 				return;
 			}
-			if (CivilianDeadCount == 1)
+			if (CivilianDeadCount >= 1)
 			{
 				ReasonText.text = " 'Civilian Died ' " ;
 				

@@ -129,11 +129,12 @@ public class GamePlay_UIScript : MonoBehaviour {
 			// until the next tick.
 			stngBullets = " " + GunManager.ClipSize.ToString() + "/" + GunManager.Clip.ToString();
 			
-			// Refills the clip with 3 taken from the reserve, so 10/0 becomes 7/3.
+			// Refills the clip with up to 3 taken from the reserve, so 10/0 becomes 7/3 and 2/0 becomes 0/2.
 			if (GunManager.Clip <= 0 && GunManager.ClipSize > 0) 
 			{
-				GunManager.ClipSize -= 3;
-				GunManager.Clip = 3;
+				int refill = Mathf.Min(3, GunManager.ClipSize);
+				GunManager.ClipSize -= refill;
+				GunManager.Clip = refill;
 			}
 			else if(GunManager.ClipSize <= 0 && GunManager.Clip <= 0)
 			{

@@ -135,6 +135,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Floor(float f) => (float)Math.Floor(f);
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public static class Random
