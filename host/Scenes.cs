@@ -259,7 +259,7 @@ public static class Scenes
         cars.tag = "Cars";
         cars.AddComponent<Collider>().radius = 1;
 
-        Make("Car", x: -300).AddComponent<CarMoveScript>().ArrMovePoints = new[] { Make("CarPoint", x: -300, z: 1.5f) };
+        Make("Car", x: -300).AddComponent<CarMoveScript>().ArrMovePoints = new[] { Make("CarPoint", x: -300, z: 20) };
     }
 
     static GameObject Zombie(string name, GameObject level, GameObject player, int k, float x, float z)

@@ -25,9 +25,9 @@ public class CarMoveScript : MonoBehaviour
             float distanceRemaining = (ArrMovePoints[moveIndex].transform.position - transform.position).magnitude;
 
 
-        // The car only moves and turns while already within 2 units of the current point, and
+        // The car moves and turns toward the current point until it is within 2 units of it;
         // moveIndex is never advanced here.
-        if (distanceRemaining <= 2.0f)
+        if (distanceRemaining > 2.0f)
         {
             transform.position += transform.forward * 1.0f * Time.deltaTime;
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(ArrMovePoints[moveIndex].transform.position - transform.position), 10 * Time.deltaTime);
