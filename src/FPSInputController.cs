@@ -45,7 +45,6 @@ public class FPSInputController : MonoBehaviour
 	// ################################################ UPDATE -> UPDATE ##########################################################
 	void Update ()
 	{
-		FPSmotor.Holdbreath (0f);
 		Vector2 vAim = touchAim.OnDragDirection (true);
 		FPSmotor.Aim (vAim);
 	}

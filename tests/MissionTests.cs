@@ -93,8 +93,8 @@ public class MissionTests
         Assert.Contains("Bullets: \" 18/3\"", s.Shoot(4));
         Assert.Equal(0, Game.kill_Count);
 
-        Assert.Contains("sway 1", s.Run("call Player OnPointerUp breath", "show Player"));
-        Assert.Contains("sway 0", s.Run("call Player OnPointerDown breath", "show Player"));
+        Assert.Contains("sway 1", s.Run("call Player OnPointerUp breath", "wait 0.5", "show Player"));
+        Assert.Contains("sway 0", s.Run("call Player OnPointerDown breath", "wait 0.5", "show Player"));
         Assert.Contains("Camera: fov 15", s.Run("set ZoomSlider 3", "call Player sliderInput", "show Camera"));
     }
 

@@ -30,8 +30,8 @@ public class Session : IDisposable
         return s;
     }
 
-    /// <summary>Waits for the objective to be typed, then presses Start.</summary>
-    public string Begin() => Run("wait 6", "call GameManager ObjectiveBtnController Start", "wait 0.2");
+    /// <summary>Waits for the objective to be typed, presses Start, then holds breath to steady the aim.</summary>
+    public string Begin() => Run("wait 6", "call GameManager ObjectiveBtnController Start", "wait 0.1", "call Player OnPointerDown breath", "wait 0.1");
 
     /// <summary>Runs the commands and returns what the last one printed.</summary>
     public string Run(params string[] commands)
