@@ -46,6 +46,8 @@ public class EnemyAI : MonoBehaviour
         // Includes inactive and name matches anywhere in the scene; target must be sized for at
         // least as many "point" objects or this throws.
         GameObject[] arr = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+        // The engine returns them in no set order, so they are put in scene (hierarchy) order.
+        System.Array.Sort(arr, (a, b) => a.transform.GetSiblingIndex().CompareTo(b.transform.GetSiblingIndex()));
         foreach(GameObject g in arr)
         {
             if(g.name=="point")
@@ -76,16 +78,14 @@ public class EnemyAI : MonoBehaviour
             if (indexes < counter-1)
             {
                 indexes++;
-                // Destroys whichever object tagged "point" is found first, not necessarily the one
-                // just reached.
-                Destroy(GameObject.FindWithTag("point"));
+                // Destroys the point just reached.
+                Destroy(target[indexes - 1]);
             }
             Debug.Log(indexes);
         }
 
-        // Once the last point becomes the target, the script stops at once without needing to
-        // arrive there; disabling it ends Update.
-        if (counter-1 == indexes)
+        // Once the last point is reached, the script stops; disabling it ends Update.
+        if (counter-1 == indexes && (target[indexes].transform.position - transform.position).magnitude < 0.01f)
         {
             Debug.Log("Reached Destination");
             StartCoroutine("stopAudio");

@@ -40,9 +40,10 @@ namespace UnityEngine
             return copy;
         }
 
+        // The engine promises no order among several matches; this stand-in gives the newest first.
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Engine.Active()
+            var found = Engine.Active().Reverse()
                 .SelectMany(g => type.IsInstanceOfType(g) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).ToArray<Object>())
                 .ToArray();
             var result = Array.CreateInstance(type, found.Length);
@@ -111,7 +112,8 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) => Engine.Active().FirstOrDefault(g => g.name == name);
-        public static GameObject FindWithTag(string tag) => Engine.Active().FirstOrDefault(g => g.tag == tag);
+        // Of several objects with the tag, the newest, as FindObjectsOfType orders them.
+        public static GameObject FindWithTag(string tag) => Engine.Active().LastOrDefault(g => g.tag == tag);
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 
         internal IEnumerable<GameObject> SelfAndDescendants()
@@ -237,6 +239,7 @@ namespace UnityEngine
         }
 
         public Vector3 forward => rotation * Vector3.forward;
+        public int GetSiblingIndex() => (parentTransform?.children ?? Engine.objects.Where(g => g.transform.parent is null).Select(g => g.transform).ToList()).IndexOf(this);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value.x, value.y, value.z); }
 
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);

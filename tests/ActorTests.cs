@@ -51,14 +51,17 @@ public class ActorTests
     {
         using var s = Session.Mission(0);
         s.Begin();
-        var stopped = s.Run("wait 9.3", "show");
-        Assert.Contains("PointWalker: plays idle1, audio footsteps playing, at (-150, 0, 10)", stopped);
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(stopped, "^point$", System.Text.RegularExpressions.RegexOptions.Multiline));
-        Assert.Contains("PointWalker: plays idle1, audio footsteps stopped, at (-150, 0, 10)", s.Run("wait 1.5", "show PointWalker"));
-
+        s.Run("wait 10.8");
         var looping = At("WaypointWalker");
         Assert.True(looping.x < -190.5f && looping.x > -199 && looping.z > 0.5f && looping.z < 9, "heading back to the first waypoint");
-        s.Run("wait 4");
+
+        // The point walker goes through the points in scene order, arriving at the last one, the
+        // one point left.
+        var stopped = s.Run("wait 1.2", "show");
+        Assert.Contains("PointWalker: plays idle1, audio footsteps playing, at (-150, 0, 15)", stopped);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(stopped, "^point$", System.Text.RegularExpressions.RegexOptions.Multiline));
+        Assert.Equal(15, At("point").z);
+        Assert.Contains("PointWalker: plays idle1, audio footsteps stopped, at (-150, 0, 15)", s.Run("wait 2.8", "show PointWalker"));
         Assert.InRange(GameObject.Find("WaypointWalker").transform.eulerAngles.y, 80, 100);
     }
 
