@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): objects, components, the lifecycle calls and the
 // frame loop, with only the members that the game's scripts, the weapon kit and the host call.
-// The rules it keeps are those of design.md section 2. Nothing is drawn or heard.
+// The rules it keeps are those of design.md section 2, except that WaitForSeconds and
+// InvokeRepeating count game time, which stops while the time scale is 0, as in the engine
+// (WaitForSecondsRealtime counts unscaled time). Nothing is drawn or heard.
 using System;
 using System.Collections;
 using System.Collections.Generic;
