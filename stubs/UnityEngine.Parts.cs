@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime => Engine.FrameTime * timeScale;
         /// <summary>Scaled time since the program started.</summary>
-        public static float time { get; internal set; }
+        public static float time => (float)Engine.ScaledNow;
     }
 
     public static class Application

@@ -323,7 +323,7 @@ namespace UnityEngine
         {
             objects.Clear(); routines.Clear(); invokes.Clear(); touching.Clear(); Keys.Clear();
             buildList = scenes; pendingLoad = null; Frame = 0; ScaledNow = 0; Quitting = false; MouseDown = false;
-            Time.timeScale = 1; Time.time = 0;
+            Time.timeScale = 1;
             PlayerPrefs.Open(prefsFile);
         }
 
@@ -353,7 +353,6 @@ namespace UnityEngine
         {
             Frame++;
             ScaledNow += Time.timeScale / 60.0;
-            Time.time = (float)ScaledNow;
             var behaviours = Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (var b in behaviours)
                 if (b && !b.started && b.awoken && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
