@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 11: the scripts that drive the mission's actors, in play on level 0.</summary>
+/// <summary>The scripts that drive the mission's actors, in play on level 0.</summary>
 public class ActorTests
 {
     static Vector3 At(string name) => GameObject.Find(name).transform.position;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 4 and 12: main menu, sound settings, level selection, gun store, Home.</summary>
+/// <summary>Main menu, sound settings, level selection, gun store, Home.</summary>
 public class MenuTests
 {
     const string Menu = "call MainMenuUIManager MainMenuUIController ";

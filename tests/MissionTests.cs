@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5 to 10: a mission from its objective to its summary.</summary>
+/// <summary>A mission from its objective to its summary.</summary>
 public class MissionTests
 {
     const string AllGuns = "BuyGun_6=1";
