@@ -743,9 +743,9 @@ public class GameManagerScript : MonoBehaviour
 			// i runs from 0 to 5, which gives six enemies, all at the same spawn point.
 			for (int i=0; i<=5 ; i++)
 			{
-				GameObject GameObject = (GameObject)Instantiate (Arr_Enemies [randomNumbers [i]],EnemyInitiatePoint.transform.position, Quaternion.identity);
-				GameObject.gameObject.transform.parent = EnemiesIns.transform;
-				EnemiesInstentiate.Add (GameObject);
+				GameObject enemy = Instantiate (Arr_Enemies [randomNumbers [i]],EnemyInitiatePoint.transform.position, Quaternion.identity);
+				enemy.transform.parent = EnemiesIns.transform;
+				EnemiesInstentiate.Add (enemy);
 
 				
 			}

@@ -42,6 +42,8 @@ namespace UnityEngine
             return copy;
         }
 
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
+
         // The engine promises no order among several matches; this stand-in gives the newest first.
         public static Object[] FindObjectsOfType(Type type)
         {
