@@ -200,8 +200,6 @@ public class AIScript : MonoBehaviour
         if (isReload)
         {
             cannonBullet.SetActive(false);
-            // The distance is computed but not used.
-            float distanceRemainingEnemyOne = (ArrShootingPoints[shootingIndex].transform.position - transform.position).magnitude;
 
             GetComponent<Animation>().Play("Check");
 
